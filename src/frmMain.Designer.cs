@@ -30,6 +30,7 @@ namespace ModbusSample
             txtComPort = new TextBox();
             txtCount = new TextBox();
             label5 = new Label();
+            btnTest = new Button();
             SuspendLayout();
             // 
             // txtConsole
@@ -169,6 +170,17 @@ namespace ModbusSample
             label5.TabIndex = 3;
             label5.Text = "Register Count";
             // 
+            // btnTest
+            // 
+            btnTest.Font = new Font("Segoe UI", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            btnTest.Location = new Point(96, 364);
+            btnTest.Name = "btnTest";
+            btnTest.Size = new Size(192, 50);
+            btnTest.TabIndex = 10;
+            btnTest.Text = "Test";
+            btnTest.UseVisualStyleBackColor = true;
+            btnTest.Click += btnTest_Click;
+            // 
             // frmMain
             // 
             AutoScaleDimensions = new SizeF(7F, 15F);
@@ -187,6 +199,7 @@ namespace ModbusSample
             Controls.Add(txtValue);
             Controls.Add(txtAddress);
             Controls.Add(btnReadRegisters);
+            Controls.Add(btnTest);
             Controls.Add(txtConsole);
             Name = "frmMain";
             StartPosition = FormStartPosition.CenterScreen;
@@ -212,5 +225,6 @@ namespace ModbusSample
         private TextBox txtComPort;
         private TextBox txtCount;
         private Label label5;
+        private Button btnTest;
     }
 }

@@ -106,6 +106,16 @@ namespace ModbusSample.Tests
         }
 
         [Fact]
+        public void TestWritesOneTwoThreeToRegistersFiftyToFiftyTwo()
+        {
+            Connect();
+            Click("btnTest");
+
+            string[] lines = ReadRegisters(55);
+            Assert.Equal(new[] { "40050=0", "40051=1", "40052=2", "40053=3", "40054=0" }, lines.Skip(49).Take(5));
+        }
+
+        [Fact]
         public void AddressZeroIsRefusedWithoutWriting()
         {
             // No port is open: a write that was tried would throw.
