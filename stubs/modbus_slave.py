@@ -28,20 +28,16 @@ def answer(request):
     function, data = request[0], request[1:]
     if function in (3, 6, 16) and len(data) >= 4:
         address, count = struct.unpack(">HH", data[:4])  # for function 6, count is the value
-        if function == 3 and len(data) == 4:
-            if not 1 <= count <= 125:
-                return bytes([function | 0x80, 3])
-            if address + count > len(registers):
-                return bytes([function | 0x80, 2])
-            return bytes([3, 2 * count]) + struct.pack(">%dH" % count, *registers[address:address + count])
         if function == 6 and len(data) == 4:
             registers[address] = count
             return request
-        if function == 16 and len(data) == 5 + 2 * count and data[4] == 2 * count:
-            if not 1 <= count <= 123:
+        if function == 3 and len(data) == 4 or function == 16 and len(data) == 5 + 2 * count and data[4] == 2 * count:
+            if not 1 <= count <= (125 if function == 3 else 123):
                 return bytes([function | 0x80, 3])
             if address + count > len(registers):
                 return bytes([function | 0x80, 2])
+            if function == 3:
+                return bytes([3, 2 * count]) + struct.pack(">%dH" % count, *registers[address:address + count])
             registers[address:address + count] = struct.unpack(">%dH" % count, data[5:])
             return request[:5]
         return bytes([function | 0x80, 3])

@@ -31,11 +31,10 @@ namespace ModbusSample.Tests
             Directory.Delete(_directory, true);
         }
 
-        private frmMain ShowForm()
+        private void ShowForm()
         {
             _form = new frmMain();
             _form.Show();
-            return _form;
         }
 
         private T Get<T>(string name) where T : Control => (T)_form.Controls[name];
