@@ -27,7 +27,12 @@ namespace ModbusSample
             // Empty, non-numeric or out-of-range text throws here, before anything is sent.
             ushort numberOfPoints = Convert.ToUInt16(txtCount.Text);
             // Each call builds a new master over the shared port, which Connect must already have
-            // opened.
+            // opened; before that the box says the port is closed.
+            if (!_serial.IsOpen)
+            {
+                txtConsole.Text = "closed serial port.";
+                return;
+            }
             var master = GetMaster();
 
             // Read Holding Registers (Function Code 0x03)
@@ -113,6 +118,9 @@ namespace ModbusSample
                 _serial.DataBits = 8;
                 _serial.Parity = Parity.None;
                 _serial.StopBits = StopBits.One;
+                // A device that does not answer within a second ends the request with a
+                // TimeoutException instead of freezing the window.
+                _serial.ReadTimeout = 1000;
                 _serial.Open();
                 txtConsole.Text = "connected...";
                 btnConnect.Text = "Disconnect";

@@ -58,6 +58,8 @@ namespace NModbus
             foreach (byte[] part in data)
                 frame.AddRange(part);
             frame.AddRange(Word(Crc(frame, frame.Count)).Reverse());
+            // A reply that came after an earlier request timed out is not this request's reply.
+            _port.DiscardInBuffer();
             _port.Write(frame.ToArray(), 0, frame.Count);
 
             var reply = new byte[Math.Max(replyLength, 5)];

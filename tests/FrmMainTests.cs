@@ -105,6 +105,20 @@ namespace ModbusSample.Tests
         }
 
         [Fact]
+        public void ReadFromADeviceThatDoesNotAnswerTimesOut()
+        {
+            Connect();
+            // The stopped slave answers again after three seconds, so a read without a timeout
+            // returns instead of throwing; its late reply must not be taken for the next one.
+            Process.Start("kill", $"-STOP {_slave.Id}").WaitForExit();
+            Task resume = Task.Delay(3000).ContinueWith(_ => Process.Start("kill", $"-CONT {_slave.Id}").WaitForExit());
+            Assert.Throws<TimeoutException>(() => ReadRegisters(3));
+            resume.Wait();
+            Thread.Sleep(500);
+            Assert.Equal(5, ReadRegisters(5).Length);
+        }
+
+        [Fact]
         public void TestWritesOneTwoThreeToRegistersFiftyToFiftyTwo()
         {
             Connect();
